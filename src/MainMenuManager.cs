@@ -109,9 +109,9 @@ public class MainMenuManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Update also advances the slider by frame time, so while the menu is open it keeps
-		// filling from the moment the scene starts.
-		LoadingSlider.value = LoadingSlider.value + Time.deltaTime;
+		// Update also advances the slider by frame time once the loading panel is shown.
+		if (LoadingPanel.activeSelf)
+			LoadingSlider.value = LoadingSlider.value + Time.deltaTime;
 
 		// The gift button is shown only while a rewarded video is ready, and this check runs every
 		// frame.

@@ -112,6 +112,7 @@ public class MainMenuTests {
 	public void PlayShowsLoadingAndLoadsSceneSelectionOnceTheSliderIsFull ()
 	{
 		Launch ();
+		MenuScene.Frames (90);
 		Input ("Play");
 		Assert.True (menu.LoadingPanel.activeSelf && !Application.isLoadingLevel);
 		MenuScene.Frames (120);
